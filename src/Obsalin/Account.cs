@@ -1,0 +1,8 @@
+// The account that the host hands to the plug-in.
+namespace Obsalin;
+
+public class Account
+{
+	public string Code { get; set; }
+	public int Id { get; set; }
+}

@@ -1,0 +1,6 @@
+// A seller's image, as the site sends it.
+namespace Obsalin;
+
+public class OlxUserImages
+{
+}
