@@ -3,7 +3,6 @@
  * template wrapper, and later calls are passed on to the form.
  */
 using System.Threading.Tasks;
-using System.Windows.Forms;
 
 namespace Obsalin;
 
@@ -18,9 +17,9 @@ public class AppPlugin : IPlugin2
     public AppPlugin(Account account, object frmMenu)
     {
         Account = account;
-        FrmPlugin = new FrmBezaatComJordan(account, (dynamic)frmMenu);
+        FrmPlugin = new FrmBezaatComJordan(account, frmMenu);
         // The template wraps the plugin form, so that form must be built first.
-        FrmTemplate = new FrmTemplate(account, (dynamic)frmMenu, FrmPlugin);
+        FrmTemplate = new FrmTemplate(account, frmMenu, FrmPlugin);
     }
 
     public string Name()
@@ -35,7 +34,7 @@ public class AppPlugin : IPlugin2
 
     public void Stop()
     {
-        ((Form)FrmPlugin).Close();
+        FrmPlugin.Close();
     }
 
     public void ResetCount()

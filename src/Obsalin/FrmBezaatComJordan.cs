@@ -17,7 +17,7 @@ public class FrmBezaatComJordan : Form
 	readonly Label lblCount = new Label { Dock = DockStyle.Bottom };
 	readonly Random random = new Random();
 
-	public FrmBezaatComJordan(Account account, dynamic frmMenu)
+	public FrmBezaatComJordan(Account account, object frmMenu)
 	{
 		Session = new AppSession(account.Code, null, new AppSettings());
 		Controls.AddRange(new Control[] { grid, txtKeyword, lblCount });

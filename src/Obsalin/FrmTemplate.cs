@@ -5,7 +5,7 @@ namespace Obsalin;
 
 public class FrmTemplate : Form
 {
-	public FrmTemplate(Account account, dynamic frmMenu, FrmBezaatComJordan frm)
+	public FrmTemplate(Account account, object frmMenu, FrmBezaatComJordan frm)
 	{
 		Text = account.Code;
 		frm.TopLevel = false;
